@@ -58,11 +58,11 @@ public static class Level0 {
 
 		GameObject torpedo = Make("Torpedo", 0, 0, 0);
 		Torpedo t = torpedo.AddComponent<Torpedo>();
-		t.lifetime = 8;
+		t.lifetime = 3;
 		t.startSpeed = 10;
 		t.maxSpeed = 16;
 		t.acceleration = 4;
-		t.rotationSpeed = 60;
+		t.rotationSpeed = 30;
 		t.explosionPrefab = explosionPrefab;
 		AddCollider(torpedo, 0.4f);
 		Transform torpedoPrefab = Host.Prefab(torpedo);

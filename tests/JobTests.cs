@@ -192,9 +192,9 @@ public class JobTests {
 	public void Torpedoes_sink_hulls_hulls_sink_on_boats_and_the_island_and_explosions_clear() {
 		StartGame();
 		Transform prefab = BoatAt(0, 200).torpedoPrefab;
-		Torpedo torpedo = Object.Instantiate(prefab, new Vector3(0, -4, 10), Quaternion.identity).GetComponent<Torpedo>();
+		Torpedo torpedo = Object.Instantiate(prefab, new Vector3(3, -4, -15), Quaternion.identity).GetComponent<Torpedo>();
 		torpedo.target = Player;
-		Play(6);
+		Play(2);
 		Assert.Null(Player.GetComponentInChildren<Hull>());
 		Assert.True(torpedo == null);
 		Assert.Equal(2, Host.All<Explosion>().Count());
@@ -204,7 +204,7 @@ public class JobTests {
 		StartGame();
 		torpedo = Object.Instantiate(prefab, new Vector3(0, -4, 300), Quaternion.identity).GetComponent<Torpedo>();
 		torpedo.target = Player;
-		Play(7.9f);
+		Play(2.9f);
 		Assert.Empty(Host.All<Explosion>());
 		Play(0.2f);
 		Assert.True(torpedo == null);
