@@ -11,7 +11,8 @@ Console.WriteLine(Status());
 for (string line; (line = Console.ReadLine()) != null;) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	Dictionary<string, float> axes = new Dictionary<string, float>();
-	bool parsed = words.Length > 0 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) && seconds >= 0;
+	float seconds = 0;
+	bool parsed = words.Length > 0 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
 	foreach (string[] axis in words.Skip(1).Select(w => w.Split('=')))
 		parsed &= axis.Length == 2 && float.TryParse(axis[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value) && axes.TryAdd(axis[0], value);
 	if (!parsed) {
@@ -20,7 +21,7 @@ for (string line; (line = Console.ReadLine()) != null;) {
 	}
 	Host.axes.Clear();
 	foreach (var axis in axes) Host.axes[axis.Key] = axis.Value;
-	Host.Play(float.Parse(words[0], CultureInfo.InvariantCulture));
+	Host.Play(seconds);
 	Console.WriteLine(Status());
 }
 
