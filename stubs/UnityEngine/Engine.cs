@@ -43,7 +43,6 @@ namespace UnityEngine {
 			for (int i = (int)MathF.Round(seconds / 0.02f); i > 0; i--) Frame(0.02f);
 		}
 
-		// The active components of the scene of type T.
 		public static IEnumerable<T> All<T>() {
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
 		}
