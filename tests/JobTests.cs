@@ -179,11 +179,13 @@ public class JobTests {
 		StartGame();
 		Surface();
 		boat = BoatAt(0, -45);
+		AIBoat farBoat = BoatAt(80, -45);
 		Hud.UpdateBuffer(50);
 		Play(1);
 		Assert.False(boat.GetComponent<AudioSource>().isPlaying);
 		Play(2, "Transmit");
 		Assert.True(boat.GetComponent<AudioSource>().isPlaying);
+		Assert.False(farBoat.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(Player.position, boat.lastKnownPosition);
 		Assert.Empty(Host.All<Torpedo>());
 	}

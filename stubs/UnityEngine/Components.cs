@@ -39,7 +39,13 @@ namespace UnityEngine {
 	// Marks the island.
 	public class Terrain : Component { }
 
-	public class Collider : Component { }
+	public class Collider : Component {
+		// Casts the ray against this collider alone.
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
+			hitInfo = new RaycastHit();
+			return gameObject.activeInHierarchy && Physics.Meets((SphereCollider)this, ray.origin, ray.origin + ray.direction * maxDistance);
+		}
+	}
 
 	// Colliders are spheres centred on their object's position.
 	public class SphereCollider : Collider {
@@ -54,16 +60,26 @@ namespace UnityEngine {
 		public static int GetMask(params string[] layerNames) { return layerNames.Sum(n => 1 << Array.IndexOf(Host.layers, n)); }
 	}
 
+	public struct Ray {
+		public Vector3 origin, direction;
+
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+	}
+
+	public struct RaycastHit { }
+
 	public static class Physics {
 		// True when the segment meets an active collider on a layer of the mask.
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) {
+			return Host.All<SphereCollider>().Any(c => (layerMask & 1 << c.gameObject.layer) != 0 && Meets(c, start, end));
+		}
+
+		internal static bool Meets(SphereCollider c, Vector3 start, Vector3 end) {
 			Vector3 d = end - start;
 			float length2 = Vector3.Dot(d, d);
-			return Host.All<SphereCollider>().Any(c => {
-				Vector3 p = c.transform.position;
-				float t = length2 > 0 ? Math.Clamp(Vector3.Dot(p - start, d) / length2, 0, 1) : 0;
-				return (layerMask & 1 << c.gameObject.layer) != 0 && Vector3.Distance(start + d * t, p) <= c.radius;
-			});
+			Vector3 p = c.transform.position;
+			float t = length2 > 0 ? Math.Clamp(Vector3.Dot(p - start, d) / length2, 0, 1) : 0;
+			return Vector3.Distance(start + d * t, p) <= c.radius;
 		}
 	}
 

@@ -3,6 +3,7 @@ using UnityEngine;
 // A DETECTED SIGNAL 
 public class InterceptPlayer : MonoBehaviour {
     private Transform player;
+    private Collider interceptCollider;
     [HideInInspector]
     public bool foundPlayer;
 
@@ -13,6 +14,7 @@ public class InterceptPlayer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         player = GameObject.Find("Player").transform;
+        interceptCollider = transform.FindChild("Interceptor").GetComponent<Collider>();
 	}
 
     void HandleIntercept()
@@ -25,7 +27,8 @@ public class InterceptPlayer : MonoBehaviour {
         {
             Wave wave = waveObj.GetComponent<Wave>();
 
-            if (Physics.Linecast(wave.tailPos, wave.headPos, LayerMask.GetMask("EnemyInterceptor")))
+            RaycastHit hit;
+            if (interceptCollider.Raycast(new Ray(wave.tailPos, wave.headPos - wave.tailPos), out hit, Vector3.Distance(wave.tailPos, wave.headPos)))
             {
                 debugInterceptColor = Color.red;
                 foundPlayer = true;
