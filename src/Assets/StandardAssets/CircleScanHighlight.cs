@@ -15,7 +15,7 @@ public class CircleScanHighlight : MonoBehaviour {
 	void FixedUpdate() {
 		scale = Mathf.SmoothStep(scale,targetScale,0.25f);
 		
-		bool hasHull = (bool)transform.parent.GetComponentInChildren<Hull>();		
+		bool hasHull = transform.parent.GetComponentInChildren<Hull>();		
 		bool targetVisible = hasHull && GetComponentInParent<MovementController>().CanIntercept;		
 		
 		if(!targetVisible) {
