@@ -26,7 +26,7 @@ public class BoatSpawner : MonoBehaviour {
             
 		} else if(ticker >= spawnInterval){
 			ticker -= spawnInterval;
-			Transform boat = Instantiate(boatPrefab, startSpawn, transform.rotation) as Transform;
+			Instantiate(boatPrefab, startSpawn, transform.rotation);
 		}
         }
 	}
