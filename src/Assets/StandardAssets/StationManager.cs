@@ -25,7 +25,6 @@ public class StationManager : MonoBehaviour {
 	void transmit(){
 		int stationIndex = Random.Range(0, stations.Length);
 		StationTransmitter from = stations[stationIndex].GetComponent<StationTransmitter>();
-		StationTransmitter to = null;
 		
 		List<GameObject> sortedStations = new List<GameObject>(stations);
 		sortedStations.Remove(from.gameObject);
