@@ -19,16 +19,13 @@ public class CameraScript : MonoBehaviour {
             {
                 transform.parent = null;
             }
-            Vector3 cameraPos = goal.position;
-            Vector3 dir = new Vector3(cameraPos.x, goal.position.y + height, goal.position.z - (height*.5f));
-            transform.position = Vector3.Lerp(transform.position, dir, 0.1f);
+            Vector3 targetPos = new Vector3(goal.position.x, goal.position.y + height, goal.position.z - (height*.5f));
+            transform.position = Vector3.Lerp(transform.position, targetPos, 0.1f);
         }
         else
         {
             if (transform.parent == null)
             {
-                Vector3 cameraPos = startMenuGoal.position;
-                Vector3 dir = new Vector3(cameraPos.x, startMenuGoal.position.y + startMenuHeight, startMenuGoal.position.z - startMenuHeight * .5f);
                 transform.parent = startMenuGoal;
             }
         }
