@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/start.md, each playing level 0 as example/ builds it, through the host's frames and axes.
+// One test for each of the game's jobs, each playing level 0 as example/ builds it, through the host's frames and axes.
 public class JobTests {
 	static Transform Player { get { return GameObject.Find("Player").transform; } }
 	static HudData Hud { get { return GlobalData.Instance.GetComponent<HudData>(); } }
